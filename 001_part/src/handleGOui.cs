@@ -3,6 +3,11 @@ using UnityEngine;
 [System.Serializable]
 public partial class handleGOui : MonoBehaviour
 {
+    public float x;
+    public float y;
+    public float theRatio;
+    public float offset;
+    public float marginFactor;
     
     public void Update()
     {
