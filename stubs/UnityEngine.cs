@@ -11,6 +11,7 @@ public class Object {
 	public static Object Instantiate (Object original) => ((GameObject)original).Copy (null);
 	public static void Destroy (Object obj) { Engine.doomed.Add ((GameObject)obj); }
 	public static void DontDestroyOnLoad (Object obj) { ((GameObject)obj).kept = true; }
+	public static T[] FindObjectsOfType<T> () => Engine.scene.SelectMany (g => g.components.OfType<T> ()).ToArray ();
 }
 
 public class GameObject : Object {

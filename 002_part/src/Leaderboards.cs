@@ -9,6 +9,11 @@ public class Leaderboards : MonoBehaviour {
 
 	void Start () 
 	{
+		if (FindObjectsOfType<Leaderboards> ().Length > 1) 
+		{
+			Destroy (gameObject);
+			return;
+		}
 		// Survives scene loads so Back quits from every scene.
 		DontDestroyOnLoad (gameObject);
 		loggedIn = 0;
