@@ -48,7 +48,7 @@ public class PlayerControl : MonoBehaviour {
 	/// <summary>
 	/// Finish slots of YOU and CHAMP, static so the results board can read them.
 	/// </summary>
-	public static int youAarrayIndex;
+	public static int youArrayIndex;
 	public static int champArrayIndex;
 	// Use this for initialization
 	void Start () 
@@ -202,7 +202,7 @@ public class PlayerControl : MonoBehaviour {
 			reached = true;
 			Results[arrayIndex] = Math.Round (timer, 4).ToString();
 			nameOfplayer[arrayIndex] = "YOU";
-			youAarrayIndex = arrayIndex;
+			youArrayIndex = arrayIndex;
 			arrayIndex++;
 			// The score is the time in ten-thousandths of a second, so 9.8765 s reports 98765.
 			long a = Convert.ToInt64(Math.Round (timer, 4) * 10000);

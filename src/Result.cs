@@ -15,9 +15,9 @@ public class Result : MonoBehaviour {
 					
 			// The rows of YOU and CHAMP turn red, and the champ object appears only when YOU
 			// finished first.
-			if (PlayerControl.champArrayIndex == 0 || PlayerControl.youAarrayIndex == 0)
+			if (PlayerControl.champArrayIndex == 0 || PlayerControl.youArrayIndex == 0)
 			{
-				if (PlayerControl.youAarrayIndex == 0)
+				if (PlayerControl.youArrayIndex == 0)
 				{
 					Instantiate(champ);
 				}
@@ -26,25 +26,25 @@ public class Result : MonoBehaviour {
 				GameObject.Find("time1").renderer.material.color = Color.red;
 
 			   }
-			if (PlayerControl.champArrayIndex == 1 || PlayerControl.youAarrayIndex == 1)
+			if (PlayerControl.champArrayIndex == 1 || PlayerControl.youArrayIndex == 1)
 			{
 				   GameObject.Find("2").renderer.material.color = Color.red;
 				   GameObject.Find("player2").renderer.material.color = Color.red;
 				   GameObject.Find("time2").renderer.material.color = Color.red;
 			   }
-			if (PlayerControl.champArrayIndex == 2 || PlayerControl.youAarrayIndex == 2)
+			if (PlayerControl.champArrayIndex == 2 || PlayerControl.youArrayIndex == 2)
 			{
 				GameObject.Find("3").renderer.material.color = Color.red;
 				GameObject.Find("player3").renderer.material.color = Color.red;
 				GameObject.Find("time3").renderer.material.color = Color.red;
 			   }
-			if (PlayerControl.champArrayIndex == 3 || PlayerControl.youAarrayIndex == 3)
+			if (PlayerControl.champArrayIndex == 3 || PlayerControl.youArrayIndex == 3)
 			{
 				GameObject.Find("4").renderer.material.color = Color.red;
 				GameObject.Find("player4").renderer.material.color = Color.red;
 				GameObject.Find("time4").renderer.material.color = Color.red;
 			}
-			if (PlayerControl.champArrayIndex == 4 || PlayerControl.youAarrayIndex == 4)
+			if (PlayerControl.champArrayIndex == 4 || PlayerControl.youArrayIndex == 4)
 			{
 				GameObject.Find("5").renderer.material.color = Color.red;
 				GameObject.Find("player5").renderer.material.color = Color.red;

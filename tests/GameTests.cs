@@ -116,26 +116,26 @@ public class GameTests {
 		while (Player.arrayIndex < 6) Run ("wait 0.02");
 		var times = Player.Results.Select (double.Parse).ToArray ();
 		Assert.Equal (times.OrderBy (t => t), times);
-		Assert.Equal ("YOU", Player.nameOfplayer[PlayerControl.youAarrayIndex]);
+		Assert.Equal ("YOU", Player.nameOfplayer[PlayerControl.youArrayIndex]);
 		Assert.Equal ("CHAMP", Player.nameOfplayer[PlayerControl.champArrayIndex]);
 		Run ("wait 1.95");
 		Assert.Null (Find ("board"));
 		Run ("wait 0.1", "click leaderboard");
 		Assert.NotNull (Find ("board"));
 		Assert.False (Find ("button1").renderer.enabled || Find ("button2").renderer.enabled);
-		Assert.Contains (" " + (long)Math.Round (times[PlayerControl.youAarrayIndex] * 10000), output.ToString ());
+		Assert.Contains (" " + (long)Math.Round (times[PlayerControl.youArrayIndex] * 10000), output.ToString ());
 	}
 
 	[Fact]
 	public void BoardListsFinishersWithYouAndChampRedAndChampWhenYouWin ()
 	{
 		Race (150);
-		Assert.Equal (0, PlayerControl.youAarrayIndex);
+		Assert.Equal (0, PlayerControl.youArrayIndex);
 		Assert.NotNull (Find ("champ"));
 		for (int i = 0; i < 5; i++) {
 			Assert.Equal (Player.nameOfplayer[i], Text ("player" + (i + 1)));
 			Assert.Equal (Player.Results[i], Text ("time" + (i + 1)));
-			bool red = i == PlayerControl.youAarrayIndex || i == PlayerControl.champArrayIndex;
+			bool red = i == PlayerControl.youArrayIndex || i == PlayerControl.champArrayIndex;
 			Assert.Equal (red ? Color.red : Color.white, Find ("" + (i + 1)).renderer.material.color);
 		}
 	}
