@@ -1,7 +1,6 @@
 using UnityEngine;
 
-[System.Serializable]
-public partial class handleGOui : MonoBehaviour
+public class handleGOui : MonoBehaviour
 {
     public float x;
     public float y;
@@ -18,17 +17,16 @@ public partial class handleGOui : MonoBehaviour
     
     public void FindingRatio()
     {
-        x = ( Screen.width + 0 );
-        y = ( Screen.height + 0 );
+        x = Screen.width;
+        y = Screen.height;
         theRatio = x / y;
     }
     
     public void Reposition()
     {
         // E.g. offset 2, ratio 1.5, marginFactor 3 gives x = 1.5.
-        float theNewX = (offset - theRatio) * marginFactor;
-        Vector3 tempPos = gameObject.transform.position;;
-        tempPos.x = theNewX;
+        Vector3 tempPos = gameObject.transform.position;
+        tempPos.x = (offset - theRatio) * marginFactor;
         gameObject.transform.position = tempPos;
     }
 }
