@@ -71,7 +71,7 @@ public class PlayerControl : MonoBehaviour {
 		speed = 0.6f;
 		// CHAMP runs at a fixed 1.0881, above the top of every other computer runner's range.
 		o_speed2 = UnityEngine.Random.Range (0.85f, 1.074f);
-		o_speed3 = (float)1.0881;
+		o_speed3 = 1.0881f;
 		o_speed4 = UnityEngine.Random.Range (0.85f, 1.07f);
 		o_speed5 = UnityEngine.Random.Range (0.85f, 1.073f);
 		// Countdown shows GET at 0 and 1 s, SET at 2 s and GO at 3 s, and the text clears at 4 s.
@@ -80,9 +80,9 @@ public class PlayerControl : MonoBehaviour {
 		Invoke ("getSet", 2f);
 		Invoke ("go", 3f);
 		Invoke ("go_disable", 4f);
-		foreach (GameObject T in players)
+		foreach (GameObject player in players)
 		{
-			T.GetComponent<Animator>().enabled = false;
+			player.GetComponent<Animator>().enabled = false;
 		}
 	}
 
@@ -99,9 +99,9 @@ public class PlayerControl : MonoBehaviour {
 		Instantiate(PistolSound);
 		message.GetComponent<TextMesh>().text = "GO !!";
 		gameReady = true;
-		foreach (GameObject T in players)
+		foreach (GameObject player in players)
 		{
-			T.GetComponent<Animator>().enabled = true;
+			player.GetComponent<Animator>().enabled = true;
 		}
 	}
 	void go_disable()
@@ -205,8 +205,8 @@ public class PlayerControl : MonoBehaviour {
 			youArrayIndex = arrayIndex;
 			arrayIndex++;
 			// The score is the time in ten-thousandths of a second, so 9.8765 s reports 98765.
-			long a = Convert.ToInt64(Math.Round (timer, 4) * 10000);
-			Social.ReportScore(a, "LEADERBOARD_ID_PLACEHOLDER", (bool success) =>
+			long score = Convert.ToInt64(Math.Round (timer, 4) * 10000);
+			Social.ReportScore(score, "LEADERBOARD_ID_PLACEHOLDER", (bool success) =>
 			 {
 			});
 		}
@@ -239,7 +239,7 @@ public class PlayerControl : MonoBehaviour {
 		}
 		// Moving past 5 makes this block run once, and the board appears 2 s after the last
 		// finisher.
-		if (arrayIndex == 5) 
+		if (arrayIndex == lengthOfArray) 
 		{
 			arrayIndex = 6;
 			Debug.Log (nameOfplayer[0].ToString() + "---" + Results[0].ToString());
