@@ -28,33 +28,33 @@ public static class Program {
 
 	public static void Run (string line)
 	{
-		var a = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
+		var words = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
 		try {
-			switch (a.FirstOrDefault ()) {
+			switch (words.FirstOrDefault ()) {
 			case "click":
-				Engine.Frame (() => GameObject.Find (a[1]).SendMessage ("OnMouseDown"));
+				Engine.Frame (() => GameObject.Find (words[1]).SendMessage ("OnMouseDown"));
 				break;
 			case "tap":
-				Input.touches = a.Skip (1).Select (n => new Touch { position = Camera.main.WorldToScreenPoint (GameObject.Find (n).transform.position) }).ToArray ();
+				Input.touches = words.Skip (1).Select (n => new Touch { position = Camera.main.WorldToScreenPoint (GameObject.Find (n).transform.position) }).ToArray ();
 				Engine.Frame ();
 				Input.touches = new Touch[0];
 				Engine.Frame ();
 				break;
 			case "key":
-				Input.keyDown = Enum.Parse<KeyCode> (a[1]);
+				Input.keyDown = Enum.Parse<KeyCode> (words[1]);
 				Engine.Frame ();
 				Input.keyDown = null;
 				break;
 			case "wait":
-				for (int i = 0; i < Math.Round (double.Parse (a[1]) * 60) && !Application.quitting; i++)
+				for (int i = 0; i < Math.Round (double.Parse (words[1]) * 60) && !Application.quitting; i++)
 					Engine.Frame ();
 				break;
 			case "screen":
-				Screen.width = int.Parse (a[1]);
-				Screen.height = int.Parse (a[2]);
+				Screen.width = int.Parse (words[1]);
+				Screen.height = int.Parse (words[2]);
 				break;
 			case "signin":
-				PlayGamesPlatform.acceptSignIn = a[1] == "yes";
+				PlayGamesPlatform.acceptSignIn = words[1] == "yes";
 				break;
 			case "show":
 				foreach (var g in Engine.scene) {
